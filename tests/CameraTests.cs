@@ -22,9 +22,9 @@ public class CameraTests : IDisposable
 		pivot.tag = "Untagged";
 	}
 
-	static void Frames (Action lateUpdate){
+	static void Frames (Action frame){
 		for (int i = 0; i < 600; i++)
-			lateUpdate();
+			frame();
 	}
 
 	static void AssertNear (Vector3 expected, Vector3 actual){
