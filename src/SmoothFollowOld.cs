@@ -55,7 +55,6 @@ public class SmoothFollowOld : MonoBehaviour
 	
 	// Update is called once per frame
 	public virtual void Update (){
-		height += 0.01f;
 		int beginX = 0;
 		int endX = 0;
 		int beginY = 0;
@@ -111,7 +110,7 @@ public class SmoothFollowOld : MonoBehaviour
 				
 				if ( Input.GetMouseButtonUp(0)){ 
 					rotationDamping = 2; 
-					height = 2;
+					heightDamping = 2;
 				}
 			}
 			
@@ -166,7 +165,7 @@ public class SmoothFollowOld : MonoBehaviour
 					
 					if ( touch.phase == TouchPhase.Ended) {
 						rotationDamping = 2; 
-						height = 2;
+						heightDamping = 2;
 					}
 				}
 			}

@@ -84,7 +84,7 @@ public class CameraTests : IDisposable
 		Mouse(109, 400, false, false, true);
 		camera.Update();
 		Assert.Equal(2, camera.rotationDamping);
-		Assert.Equal(2, camera.height);
+		Assert.Equal(2, camera.heightDamping);
 
 		Mouse(100, 100, true, true, false);
 		camera.Update();
@@ -120,6 +120,7 @@ public class CameraTests : IDisposable
 	[Fact]
 	public void SetTargetResetsTheOffsetsToTheHeight (){
 		var camera = new SmoothFollowOld { angle_offsetX = 30 };
+		Frames(camera.Update);
 		camera.SetTarget(pivot.transform);
 		Assert.Equal(0, camera.angle_offsetX);
 		Frames(camera.LateUpdate);
