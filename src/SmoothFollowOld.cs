@@ -228,12 +228,12 @@ public class SmoothFollowOld : MonoBehaviour
 	 */
 	public virtual float  getX (float valX){
 		// Multiplying and dividing by 100 cancel out, leaving valX / 800 * Screen.width.
-		float temp = valX / 800 * 100;
-		return (temp / 100 * Screen.width);
+		float percent = valX / 800 * 100;
+		return (percent / 100 * Screen.width);
 	}
 	
 	public virtual float  getY (float valY){
-		float temp = valY / 480 * 100;
-		return (temp / 100 * Screen.height);
+		float percent = valY / 480 * 100;
+		return (percent / 100 * Screen.height);
 	}
 }
